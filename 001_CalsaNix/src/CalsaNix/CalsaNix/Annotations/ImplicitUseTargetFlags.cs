@@ -1,0 +1,16 @@
+using System;
+
+namespace CalsaNix.Annotations
+{
+    [Flags]
+    public enum ImplicitUseTargetFlags
+    {
+        Default = Itself,
+
+        Itself = 1,
+
+        Members = 2,
+
+        WithMembers = Itself | Members
+    }
+}

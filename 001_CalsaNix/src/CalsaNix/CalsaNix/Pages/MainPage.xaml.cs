@@ -1,0 +1,7 @@
+using Xamarin.Forms;
+
+namespace CalsaNix.Pages
+{
+  public class MainPage : TabbedPage
+  {}
+}

@@ -1,0 +1,8 @@
+namespace CalsaNix.Services
+{
+    public interface IMediaService
+    {
+        void Play(string url);
+        void Pause();
+    }
+}

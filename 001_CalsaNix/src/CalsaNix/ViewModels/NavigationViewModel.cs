@@ -1,0 +1,22 @@
+using CalsaNix.Services;
+using XLabs.Ioc;
+using XLabs.Platform.Services;
+
+namespace CalsaNix.ViewModels
+{
+    public class NavigationViewModel<TViewModel> : ViewModelBase
+        where TViewModel : ViewModelBase
+    {
+        private INavigationService _navigationService;
+        public new INavigationService NavigationService
+        {
+            get
+            {
+                var navigationService = _navigationService ?? Resolver.Resolve<NavigationService<TViewModel>>();
+
+                return navigationService;
+            }
+            set { _navigationService = value; }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace CalsaNix.ViewModels
+{
+    public class VideoViewModel : ViewModelBase
+    {
+        public VideoViewModel()
+        {
+
+        }
+    }
+}
