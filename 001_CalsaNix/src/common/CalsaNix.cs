@@ -11,8 +11,6 @@ using CalsaNix.ViewModels;
 using XLabs.Forms.Mvvm;
 using XLabs.Ioc;
 using XLabs.Ioc.Autofac;
-using XLabs.Platform.Device;
-using XLabs.Platform.Services.Media;
 using Xamarin.Forms;
 
 namespace CalsaNix

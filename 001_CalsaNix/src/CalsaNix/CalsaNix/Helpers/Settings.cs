@@ -27,6 +27,12 @@ namespace CalsaNix.Helpers
 
         #endregion
 
+        #region "Web API"
+
+        public static string WebApiBaseUrl { get { return System.Environment.GetEnvironmentVariable("CALSANIX_WEBAPI_URL") ?? "http://webapi.radio-station.example/"; } }
+
+        #endregion
+
         #region "TIC URL"
 
         public static string ImageBaseUrl { get { return "http://archive.example/fototic/"; } }

@@ -1,5 +1,4 @@
 using System;
-using CalsaNix.Mappers;
 using Xamarin.Forms;
 using CalsaNix.ViewModels;
 using XLabs.Forms.Mvvm;

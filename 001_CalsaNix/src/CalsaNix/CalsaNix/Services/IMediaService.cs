@@ -5,4 +5,12 @@ namespace CalsaNix.Services
         void Play(string url);
         void Pause();
     }
+
+    public interface IAudioService : IMediaService
+    {
+    }
+
+    public interface IVideoService : IMediaService
+    {
+    }
 }
