@@ -72,7 +72,7 @@ namespace CalsaNix.ViewModels
 
             var ticCellViewModels = tics.Select(x => new TicCellViewModel(x)).ToList();
 
-            var ticCentral = ticCellViewModels.ElementAt(3);
+            var ticCentral = ticCellViewModels.ElementAtOrDefault(3);
             if (ticCentral != null)
             {
                 ticCentral.IsCentral = true;

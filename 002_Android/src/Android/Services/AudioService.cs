@@ -1,0 +1,27 @@
+using Android.Media;
+using CalsaNix.Droid.Services;
+using CalsaNix.Services;
+using Xamarin.Forms;
+
+[assembly: Dependency(typeof(AudioService))]
+
+namespace CalsaNix.Droid.Services
+{
+	public class AudioService : IAudioService
+	{
+		private readonly MediaPlayer _player = new MediaPlayer();
+
+		public void Play(string url)
+		{
+			_player.Reset();
+			_player.SetDataSource(url);
+			_player.Prepare();
+			_player.Start();
+		}
+
+		public void Pause()
+		{
+			_player.Pause();
+		}
+	}
+}
