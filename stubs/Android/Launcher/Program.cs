@@ -43,12 +43,13 @@ while (true)
     var (command, argument) = space < 0 ? (key, "") : (key.Substring(0, space), key.Substring(space + 1).Trim());
     Action press = command switch
     {
-        "tab" => () => Tabs().CurrentPage = Tabs().Children.First(c => Has(c.Title, argument)),
+        "tab" when Tabs().Children.FirstOrDefault(c => Has(c.Title, argument)) is { } tab => () => Tabs().CurrentPage = tab,
         "tap" => tappable.OrderBy(t => t.Order).FirstOrDefault(t => Has(t.Text, argument)).Tap,
-        "refresh" => () => Views(Current()).OfType<ListView>().First(l => l.IsPullToRefreshEnabled).SendRefreshing(),
+        "refresh" when Views(Current()).OfType<ListView>().FirstOrDefault(l => l.IsPullToRefreshEnabled) is { } list => list.SendRefreshing,
         "back" => () => Back(),
-        "date" => () => DatePickerDialog.Showing.Answer(DateTime.ParseExact(argument, "yyyy-MM-dd", CultureInfo.InvariantCulture)),
-        "ok" or "cancel" => () => Answer(command == "ok"),
+        "date" when DatePickerDialog.Showing != null && DateTime.TryParseExact(argument, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)
+            => () => DatePickerDialog.Showing.Answer(date),
+        "ok" or "cancel" when alerts.Count > 0 => () => Answer(command == "ok"),
         _ => null
     };
     if (press == null)
