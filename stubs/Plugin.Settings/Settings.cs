@@ -26,28 +26,24 @@ namespace Plugin.Settings
     internal sealed class FileSettings : ISettings
     {
         private readonly string _path;
+        private readonly Dictionary<string, string> _values;
 
         public FileSettings(string path)
         {
             _path = Path.GetFullPath(path);
-        }
-
-        private Dictionary<string, string> Load()
-        {
-            return File.Exists(_path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(_path)) : new();
+            _values = File.Exists(_path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(_path)) : new();
         }
 
         public string GetValueOrDefault(string key, string defaultValue)
         {
-            return Load().TryGetValue(key, out var value) ? value : defaultValue;
+            return _values.TryGetValue(key, out var value) ? value : defaultValue;
         }
 
         public bool AddOrUpdateValue(string key, string value)
         {
-            var values = Load();
-            values[key] = value;
+            _values[key] = value;
             Directory.CreateDirectory(Path.GetDirectoryName(_path));
-            File.WriteAllText(_path, JsonSerializer.Serialize(values));
+            File.WriteAllText(_path, JsonSerializer.Serialize(_values));
             return true;
         }
     }

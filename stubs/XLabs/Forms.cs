@@ -68,9 +68,9 @@ namespace XLabs.Forms.Mvvm
         /// <summary>Makes the page with the arguments given and binds it to its view model, from the registered function or the container.</summary>
         internal static Page CreatePage(Type viewModelType, Type pageType, object[] args, Action<object, Page> initialiser = null)
         {
-            var page = (Page)Activator.CreateInstance(pageType ?? Views[viewModelType].View, args);
-            var create = Views.TryGetValue(viewModelType, out var view) ? view.Create : null;
-            var model = create != null ? create(Resolver.Current) : Resolver.Resolve(viewModelType) ?? Activator.CreateInstance(viewModelType);
+            Views.TryGetValue(viewModelType, out var view);
+            var page = (Page)Activator.CreateInstance(pageType ?? view.View, args);
+            var model = view.Create != null ? view.Create(Resolver.Current) : Resolver.Resolve(viewModelType) ?? Activator.CreateInstance(viewModelType);
             initialiser?.Invoke(model, page);
             page.BindingContext = model;
             return page;

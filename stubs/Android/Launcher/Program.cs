@@ -65,21 +65,19 @@ void Settle()
     {
         looper.RunUntilIdle(() => alerts.Count > 0 || DatePickerDialog.Showing != null);
         var page = Current();
-        var web = Views(page).OfType<WebView>().FirstOrDefault(w => w.Source != null && loaded.Add(w.Source));
         if (page != shown)
         {
             shown = page;
             looper.Post(_ => page.SendAppearing(), null);
+            continue;
         }
-        else if (web != null)
-        {
-            var url = ((UrlWebViewSource)web.Source).Url;
-            looper.Post(_ => web.SendNavigating(new WebNavigatingEventArgs(url)), null);
-            looper.Post(_ => Console.WriteLine("[browser] " + url), null);
-            looper.Post(_ => web.SendNavigated(new WebNavigatedEventArgs(url)), null);
-        }
-        else
+        var web = Views(page).OfType<WebView>().FirstOrDefault(w => w.Source != null && loaded.Add(w.Source));
+        if (web == null)
             return;
+        var url = ((UrlWebViewSource)web.Source).Url;
+        looper.Post(_ => web.SendNavigating(new WebNavigatingEventArgs(url)), null);
+        looper.Post(_ => Console.WriteLine("[browser] " + url), null);
+        looper.Post(_ => web.SendNavigated(new WebNavigatedEventArgs(url)), null);
     }
 }
 

@@ -127,18 +127,16 @@ namespace Android.App
 
     public class ActionBar
     {
-        public bool IsShowing { get; private set; } = true;
-
-        public void Hide() => IsShowing = false;
+        /// <summary>The screen is text only: there is no bar to hide.</summary>
+        public void Hide() { }
     }
 
     public class Activity : Context
     {
         public Window Window { get; } = new Window();
         public ActionBar ActionBar { get; } = new ActionBar();
-        public int ThemeResId { get; private set; }
-
-        public void SetTheme(int resid) => ThemeResId = resid;
+        /// <summary>The screen is text only: a theme changes nothing on it.</summary>
+        public void SetTheme(int resid) { }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
     }
