@@ -101,15 +101,28 @@ namespace Android.Media
     {
         private string _source;
 
-        public void Reset() => _source = null;
+        /// <summary>Raised on the UI thread once PrepareAsync has readied the source.</summary>
+        public event EventHandler Prepared;
+
+        public bool IsPlaying { get; private set; }
+
+        public void Reset() => (_source, IsPlaying) = (null, false);
 
         public void SetDataSource(string path) => _source = path;
 
-        public void Prepare() { }
+        public void PrepareAsync() => SynchronizationContext.Current.Post(_ => Prepared?.Invoke(this, EventArgs.Empty), null);
 
-        public void Start() => Console.WriteLine("[audio] playing " + _source);
+        public void Start()
+        {
+            IsPlaying = true;
+            Console.WriteLine("[audio] playing " + _source);
+        }
 
-        public void Pause() => Console.WriteLine("[audio] paused");
+        public void Pause()
+        {
+            IsPlaying = false;
+            Console.WriteLine("[audio] paused");
+        }
     }
 }
 

@@ -11,17 +11,28 @@ namespace CalsaNix.Droid.Services
 	{
 		private readonly MediaPlayer _player = new MediaPlayer();
 
+		public AudioService()
+		{
+			_player.Prepared += (sender, e) => _player.Start();
+		}
+
 		public void Play(string url)
 		{
 			_player.Reset();
 			_player.SetDataSource(url);
-			_player.Prepare();
-			_player.Start();
+			_player.PrepareAsync();
 		}
 
 		public void Pause()
 		{
-			_player.Pause();
+			if (_player.IsPlaying)
+			{
+				_player.Pause();
+			}
+			else
+			{
+				_player.Reset();
+			}
 		}
 	}
 }
