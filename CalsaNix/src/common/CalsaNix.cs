@@ -120,9 +120,9 @@ namespace CalsaNix
             ViewFactory.Register<RelatedArticlesPage, RelatedArticlesViewModel>(resolver =>
             {
                 var settingsService = resolver.Resolve<IUserSettingsService>();
-                var _webApiService = resolver.Resolve<IWebApiService>();
+                var webApiService = resolver.Resolve<IWebApiService>();
 
-                return new RelatedArticlesViewModel(settingsService, _webApiService);
+                return new RelatedArticlesViewModel(settingsService, webApiService);
             });
         }
 

@@ -47,7 +47,7 @@ namespace CalsaNix.ViewModels
 			//Tic is not live along 2 day
 
 			if (days > 2) // more than 2 days
-				return String.Format(CountdownWithOneComponentFormat, (days), Resources.AppResources.Days, Resources.AppResources.Agenda_ToLive);
+				return String.Format(CountdownWithOneComponentFormat, days, Resources.AppResources.Days, Resources.AppResources.Agenda_ToLive);
 
 			//Tic is not live in the next days -> if arrived here we expect that days <= 2
 
@@ -67,15 +67,15 @@ namespace CalsaNix.ViewModels
 			{
 				if (minutes > 0) // show hours and minutes to live
 				{
-					return String.Format(CountdownWithTwoComponentFormat, (hours), Resources.AppResources.Hours, Resources.AppResources.And, minutes, Resources.AppResources.Minutes, Resources.AppResources.Agenda_ToLive);
+					return String.Format(CountdownWithTwoComponentFormat, hours, Resources.AppResources.Hours, Resources.AppResources.And, minutes, Resources.AppResources.Minutes, Resources.AppResources.Agenda_ToLive);
 				}
-				return String.Format(CountdownWithOneComponentFormat, (hours), Resources.AppResources.Hours, Resources.AppResources.Agenda_ToLive);
+				return String.Format(CountdownWithOneComponentFormat, hours, Resources.AppResources.Hours, Resources.AppResources.Agenda_ToLive);
 			}
 
 			//Tic is not live in the next minutes -> days = 0 and hours = 0;
 
 
-			return String.Format(CountdownWithOneComponentFormat, (minutes), Resources.AppResources.Minutes, Resources.AppResources.Agenda_ToLive);
+			return String.Format(CountdownWithOneComponentFormat, minutes, Resources.AppResources.Minutes, Resources.AppResources.Agenda_ToLive);
 
 		}
 

@@ -12,9 +12,7 @@ namespace CalsaNix.ViewModels
         {
             get
             {
-                var navigationService = _navigationService ?? Resolver.Resolve<NavigationService<TViewModel>>();
-
-                return navigationService;
+                return _navigationService ?? Resolver.Resolve<NavigationService<TViewModel>>();
             }
             set { _navigationService = value; }
         }

@@ -38,12 +38,12 @@ namespace CalsaNix.ViewModels
 
         public async Task LoadData()
         {            
-            base.IsBusy = true;
+            IsBusy = true;
             var list = await _webApiService.GetRadioChannelsAsync(_userSettingsService.CurrentLanguage, 3);
             if (list == null || !list.Any())
             {
                 PageHelper.DisplayAlertMessage(AppResources.LoadDataError);
-                base.IsBusy = false;
+                IsBusy = false;
                 return;
             }
 
@@ -55,7 +55,7 @@ namespace CalsaNix.ViewModels
 
                 return item;
             }));
-            base.IsBusy = false;
+            IsBusy = false;
           
         }
 

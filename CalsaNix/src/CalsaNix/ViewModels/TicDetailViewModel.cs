@@ -78,14 +78,13 @@ namespace CalsaNix.ViewModels
         public async Task LoadData(int id)
         {
             var ticModel = await _webApiService.GetTicDetailAsync(id, _userSettingsService.CurrentLanguage);
-            TicModel result;
-            if ( (result = ticModel) == null)
+            if (ticModel == null)
             {
                 PageHelper.DisplayAlertMessage(Resources.AppResources.LoadDataError);
                 return;
             }
 
-            TicModel = result;
+            TicModel = ticModel;
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace CalsaNix.Pages
 
     private void Cell_OnTapped(Object sender, EventArgs e)
     {
-      var cell = (sender as ViewCell);
+      var cell = sender as ViewCell;
       var viewModel = cell.BindingContext as TicCellViewModel;
       var tic = viewModel.TicModel;
       DataContext.NavigationService.NavigateTo<TicDetailViewModel>(true, tic.Id);

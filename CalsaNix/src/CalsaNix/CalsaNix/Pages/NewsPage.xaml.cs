@@ -34,7 +34,7 @@ namespace CalsaNix.Pages
 
     private void Cell_OnTapped(Object sender, EventArgs e)
     {
-      var cell = (sender as ViewCell);
+      var cell = sender as ViewCell;
       var viewModel = cell.BindingContext as NewsCellViewModel;
       DataContext.NavigationService.NavigateTo("WebBrowserPage", true, viewModel.Url);
     }

@@ -39,7 +39,7 @@ namespace CalsaNix.Pages
 
     private void Cell_OnTapped(Object sender, EventArgs e)
     {
-      var cell = (sender as ViewCell);
+      var cell = sender as ViewCell;
       var viewModel = cell.BindingContext as RadioChannelCellViewModel;
       var radioChannel = viewModel.Model;
       var url = string.Format("http://www.radio-station.example/mobile/palinWeb.asp?channel={0}&language={1}&device={2}",
