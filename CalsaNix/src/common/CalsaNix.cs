@@ -74,7 +74,7 @@ namespace CalsaNix
                             {
                                 //inversión de control distribuido
                                 var navigationService = new NavigationService<TViewModel>(view.Navigation);
-                                navigationService.RegisterPage("WebBrowserPage", typeof(WebBrowserPage));
+                                navigationService.RegisterPage(WebBrowserPage.PageKey, typeof(WebBrowserPage));
                                 dependencyContainer.Register(navigationService);
 
                                 model.NavigationService = navigationService;

@@ -44,7 +44,7 @@ namespace CalsaNix.Pages
       var radioChannel = viewModel.Model;
       var url = string.Format("http://www.radio-station.example/mobile/palinWeb.asp?channel={0}&language={1}&device={2}",
            radioChannel.ViewIndex, _userSettingsService.CurrentLanguage, Device.OS);
-      DataContext.NavigationService.NavigateTo("WebBrowserPage", true, url);
+      DataContext.NavigationService.NavigateTo(WebBrowserPage.PageKey, true, url);
     }
   }
 }

@@ -39,7 +39,7 @@ namespace CalsaNix.Pages
     {
       var cell = sender as ViewCell;
       var viewModel = cell.BindingContext as RelatedArticleCellViewModel;
-      DataContext.NavigationService.NavigateTo("WebBrowserPage", true, viewModel.Url);
+      DataContext.NavigationService.NavigateTo(WebBrowserPage.PageKey, true, viewModel.Url);
     }
   }
 }
