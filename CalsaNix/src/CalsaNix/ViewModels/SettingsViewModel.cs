@@ -47,7 +47,7 @@ namespace CalsaNix.ViewModels
             _userSettingsService.PropertyChanged += _userSettingsService_PropertyChanged;
             _webApiService = Resolver.Resolve<IWebApiService>();
 
-            DisplayLanguageSelectorCommand = new Command(DisplaylanguageSelector);
+            DisplayLanguageSelectorCommand = new Command(DisplayLanguageSelector);
             SetSelectedLanguageCommand = new Command(SetSelectedLanguage);
         }
 
@@ -145,10 +145,10 @@ namespace CalsaNix.ViewModels
         public ICommand DisplayLanguageSelectorCommand { get; set; }
 
         /// <summary>
-        /// Displaylanguages the selector.
+        /// Displays the language selector.
         /// </summary>
 
-        private async void DisplaylanguageSelector()
+        private async void DisplayLanguageSelector()
         {
             var selectorPage = new LanguageSelectorPage { BindingContext = this };
             var nav = new NavigationPage(selectorPage) { BarBackgroundColor = Colors.Primary, BarTextColor = Colors.Secondary };

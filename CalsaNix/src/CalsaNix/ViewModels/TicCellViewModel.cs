@@ -32,10 +32,10 @@ namespace CalsaNix.ViewModels
         public bool IsCentral { get; set; }
 
         /// <summary>
-        /// Gets the tititle.
+        /// Gets the title.
         /// </summary>
         /// <value>
-        /// The tititle.
+        /// The title.
         /// </value>
         public string Title
         {
