@@ -5,7 +5,7 @@ using System.Globalization;
 
 namespace CalsaNix.Tests;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that the app's screens rest on.</summary>
 public class RuleTests
 {
     [Theory]

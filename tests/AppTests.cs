@@ -1,7 +1,7 @@
 namespace CalsaNix.Tests;
 
-/// <summary>One test for each job of the app, run from the device launcher as a user runs it.</summary>
-public class JobTests
+/// <summary>One test for each thing the app does, run from the device launcher as a user runs it.</summary>
+public class AppTests
 {
     private static string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
 
